@@ -35,12 +35,13 @@ namespace Pipeline.Tests
 		public void ListsThatDifferInAnySingleFieldAreUnequal()
 		{
 			Assert.Equal(34, Fields.Length);
+			var original = Filled();
 			foreach (var field in Fields)
 			{
-				object changed = Filled();
+				object changed = original;
 				field.SetValue(changed, field.FieldType == typeof(bool) ? (object)false : -1);
-				Assert.False(Filled() == (CameraFeatureList)changed, field.Name);
-				Assert.True(Filled() != (CameraFeatureList)changed, field.Name);
+				Assert.False(original == (CameraFeatureList)changed, field.Name);
+				Assert.True(original != (CameraFeatureList)changed, field.Name);
 			}
 		}
 	}
