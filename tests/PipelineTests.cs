@@ -118,6 +118,18 @@ namespace Pipeline.Tests
 		}
 
 		[Fact]
+		public void MarshalersFreeTheirStringOnceWhenDisposedTwice()
+		{
+			char* native;
+			var unicode = new UnicodeStringMarshaler(&native, "Pan Tilt");
+			var bstr = new BstrStringMarshaler(&native, "Zoom");
+			unicode.Dispose();
+			unicode.Dispose();
+			bstr.Dispose();
+			bstr.Dispose();
+		}
+
+		[Fact]
 		public void NativeBufferDisposesItsEmptyBuffer()
 		{
 			Assert.Null(Record.Exception(() => new NativeBuffer().Dispose()));
