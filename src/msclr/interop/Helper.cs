@@ -11,12 +11,12 @@ namespace msclr.interop
 
 		unsafe void FreeBuffer()
 		{
-			NativeMethods.FreeMemory((void*)_ptr);
+			NativeMethods.FreeMemory(_ptr);
 		}
 
 		unsafe void FinalizeBuffer()
 		{
-			NativeMethods.FreeMemory((void*)_ptr);
+			NativeMethods.FreeMemory(_ptr);
 		}
 
 		[HandleProcessCorruptedStateExceptions]
@@ -44,8 +44,7 @@ namespace msclr.interop
 
 		public unsafe UnicodeStringMarshaler(char** _to_object, string _from_object)
 		{
-			var zzz = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(_from_object);
-			this._ip = zzz;
+			this._ip = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(_from_object);
 			*_to_object = (char*)this._ip.ToPointer();
 		}
 
@@ -90,8 +89,7 @@ namespace msclr.interop
 
 		public unsafe BstrStringMarshaler(char** _to_object, string from)
 		{
-			var zzz = System.Runtime.InteropServices.Marshal.StringToBSTR(from);
-			this._ip = zzz;
+			this._ip = System.Runtime.InteropServices.Marshal.StringToBSTR(from);
 			*_to_object = (char*)this._ip.ToPointer();
 		}
 
